@@ -552,9 +552,8 @@ public class game : UnityEngine.MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Subtracts the throw from the remaining score. A remainder below 0 restores the score from
-	/// the start of the turn; a remainder of exactly 0 wins only on a double. A remainder of 1 also
-	/// falls through to 0 as a bust without restoring the score.
+	/// Subtracts the throw from the remaining score. A remainder of exactly 0 wins only on a double;
+	/// any other remainder below 2 is a bust and restores the score from the start of the turn.
 	/// </summary>
 	public int CheckCurentScore() {
 		if(playerTurn == 1) {
@@ -564,7 +563,7 @@ public class game : UnityEngine.MonoBehaviour {
 				playerScore -= targetScore;
 				return 1;
 			}
-			if(a < 0) {
+			if(a < 0 || a == 1 || fieldMulty != 2) {
 				playerScore = lastValidPlayerScore;
 				return 0;
 			}
@@ -584,7 +583,7 @@ public class game : UnityEngine.MonoBehaviour {
 				cpuScore -= targetScore;
 				return 1;
 			}
-			if(a < 0) {
+			if(a < 0 || a == 1 || fieldMulty != 2) {
 				cpuScore = lastValidCPUScore;
 				return 0;
 			}
