@@ -108,9 +108,9 @@ public static class Host {
 		var v = new Vector3[2 * steps + 2];
 		var t = new int[6 * steps];
 		for(var k = 0; k <= steps; k++) {
-			var a = (a0 + (a1 - a0) * k / steps) * Math.PI / 180;
-			v[2 * k] = new Vector3((float)(r0 * Math.Cos(a)), (float)(r0 * Math.Sin(a)), 0);
-			v[2 * k + 1] = new Vector3((float)(r1 * Math.Cos(a)), (float)(r1 * Math.Sin(a)), 0);
+			var a = a0 + (a1 - a0) * k / steps;
+			v[2 * k] = Polar(r0, a);
+			v[2 * k + 1] = Polar(r1, a);
 			if(k < steps) new[] { 2 * k, 2 * k + 1, 2 * k + 3, 2 * k, 2 * k + 3, 2 * k + 2 }.CopyTo(t, 6 * k);
 		}
 		o.AddComponent<MeshCollider>().sharedMesh = new Mesh { vertices = v, triangles = t };
@@ -120,9 +120,14 @@ public static class Host {
 	}
 
 	static string ScreenCode(float r, double degrees) {
-		var a = degrees * Math.PI / 180;
-		var p = Camera.main.WorldToScreenPoint(new Vector3((float)(r * Math.Cos(a)), (float)(r * Math.Sin(a)), 0));
+		var p = Camera.main.WorldToScreenPoint(Polar(r, degrees));
 		return Math.Round(p.x).ToString("000") + Math.Round(p.y).ToString("000");
+	}
+
+	// The board's point at radius r and an angle in degrees, counterclockwise from +x.
+	static Vector3 Polar(float r, double degrees) {
+		var a = degrees * Math.PI / 180;
+		return new Vector3((float)(r * Math.Cos(a)), (float)(r * Math.Sin(a)), 0);
 	}
 
 	static GameObject[] Darts(string side, float x) {
