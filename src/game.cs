@@ -1,14 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// Drives one match as a state machine on click: -1 menu, 0 waiting for a target, 1 horizontal aim,
+/// Drives one match as a state machine: state -1 menu, 0 waiting for a target, 1 horizontal aim,
 /// 2 vertical aim, 3 dart in flight, 4 pause before the turn passes, 5 missed dart falling, 6 game
 /// over.
 /// </summary>
 [System.Serializable]
 public class game : UnityEngine.MonoBehaviour {
 	private  int playerTurn ;
-	private  int click ;
+	private  int state ;
 	private  int throwNo ;
 	private  float xOffset ;
 	private  float yOffset ;
@@ -71,7 +71,7 @@ public class game : UnityEngine.MonoBehaviour {
 	public void  Awake () {
 		// Starting at -1 keeps Update idle and makes OnGUI show the title menu until a match
 		// length is chosen.
-		click = -1;
+		state = -1;
 	}
 	public void  Start () {
 		tarsph = UnityEngine.GameObject.Find("TargetPoint");
@@ -102,14 +102,14 @@ public class game : UnityEngine.MonoBehaviour {
 	}
 	public void  Update () {
 		if(playerTurn == 1 && Input.GetMouseButtonUp(0)) {
-			if(click == 0) {
+			if(state == 0) {
 				CastARay(Input.mousePosition);
-			} else if(click == 1) {
+			} else if(state == 1) {
 				// Locks the horizontal offset and starts the vertical bar from its midpoint, 0.25.
-				click = 2;
+				state = 2;
 				yOffset = 0.25f;
 				countUp = true;
-			} else if(click == 2) {
+			} else if(state == 2) {
 				var sp = tarsph.transform.position;
 				// The bars run from 0 to 0.5, so subtracting 0.25 centres them: an offset of 0.25
 				// lands exactly on the picked point, while 0 or 0.5 shifts it by 0.25 world units.
@@ -118,7 +118,7 @@ public class game : UnityEngine.MonoBehaviour {
 				sp.x = sp.x - xOffset;
 				sp.y = sp.y - yOffset;
 				offsph.transform.position = sp;
-				click = 3;
+				state = 3;
 				// Projects the offset point back to the screen and casts again, so the score comes
 				// from whatever segment lies under the shifted point, not from the one clicked.
 				var tsp = Camera.main.WorldToScreenPoint(sp);
@@ -144,7 +144,7 @@ public class game : UnityEngine.MonoBehaviour {
 		}
 		// The computer throws only after cpuThrowDelay seconds have built up while it waits in
 		// state 0.
-		if(playerTurn == 2 && click == 0) {
+		if(playerTurn == 2 && state == 0) {
 			if(cpuTimer >= cpuThrowDelay) {
 				cpuTimer = 0;
 				var fpos = new Vector3();
@@ -170,7 +170,7 @@ public class game : UnityEngine.MonoBehaviour {
 						tempScore += targetScore;
 					} else targetScore = 0;
 				}
-				click = 3;
+				state = 3;
 				var cozoffset = offsph.transform.position.z - 0.025f;
 				var conewpos = offsph.transform.position;
 				conewpos.z = cozoffset;
@@ -183,7 +183,7 @@ public class game : UnityEngine.MonoBehaviour {
 				cpuTimer += 1 * Time.deltaTime;
 			}
 		}
-		if(click == 1) {
+		if(state == 1) {
 			if(countUp) {
 				// The marker moves back and forth between 0 and 0.5 at aimHSpeed units per second,
 				// flipping direction at each end.
@@ -200,7 +200,7 @@ public class game : UnityEngine.MonoBehaviour {
 				}
 			}
 		}
-		if(click == 2) {
+		if(state == 2) {
 			if(countUp) {
 				if(yOffset < 0.5f) yOffset += aimVSpeed * Time.deltaTime;
 				else {
@@ -215,10 +215,10 @@ public class game : UnityEngine.MonoBehaviour {
 				}
 			}
 		}
-		if(click == 3) {
+		if(state == 3) {
 			ThrowDart(offsph.transform.position, dart);
 		}
-		if(click == 4) {
+		if(state == 4) {
 			// Holds the finished turn on screen for delayTime seconds before the darts are cleared
 			// and the turn passes.
 			if(delayCounter < delayTime) delayCounter += 1.0f * Time.deltaTime;
@@ -227,7 +227,7 @@ public class game : UnityEngine.MonoBehaviour {
 				ResetDarts();
 			}
 		}
-		if(click == 5) {
+		if(state == 5) {
 			DartFall(fallDartPos, fallPos, dart);
 		}
 	}
@@ -331,7 +331,7 @@ public class game : UnityEngine.MonoBehaviour {
 		if (Physics.Raycast(ray, out hit, 100.0f)) {
 			if(hit.collider.gameObject.tag == "scorefield") {
 				tarsph.transform.position = hit.point;
-				click = 1;
+				state = 1;
 				xOffset = 0.25f;
 				countUp = true;
 			}
@@ -371,9 +371,9 @@ public class game : UnityEngine.MonoBehaviour {
 						// later throw busts.
 						lastValidCPUScore = cpuScore;
 						lastValidPlayerScore = playerScore;
-						click = 5;
+						state = 5;
 					} else {
-						click = 4;
+						state = 4;
 						lastValidCPUScore = cpuScore;
 						lastValidPlayerScore = playerScore;
 						PlaySound(dartsOk);
@@ -385,13 +385,13 @@ public class game : UnityEngine.MonoBehaviour {
 						fallPos.z += 0.5f;
 						fallDartPos = o.transform.position;
 						fallDartPos.z += 0.3f;
-						click = 5;
+						state = 5;
 					} else ResetThrow();
 				}
 			} else if(cas == 2) {
-				click = 6;
+				state = 6;
 			} else {
-				click = 4;
+				state = 4;
 				PlaySound(dartsError);
 			}
 		}
@@ -409,7 +409,7 @@ public class game : UnityEngine.MonoBehaviour {
 			o.transform.position = e;
 			fallCounter = 0;
 			if(throwNo == 3) {
-				click = 4;
+				state = 4;
 				PlaySound(dartsOk);
 			} else ResetThrow();
 		}
@@ -423,7 +423,7 @@ public class game : UnityEngine.MonoBehaviour {
 		countUp = true;
 		xOffset = 0.25f;
 		yOffset = 0.25f;
-		click = 0;
+		state = 0;
 		switch (throwNo) {
 		case 1:
 		if(playerTurn == 1) {
@@ -486,7 +486,7 @@ public class game : UnityEngine.MonoBehaviour {
 			playerTurn = 1;
 		}
 		throwPos = 0;
-		click = 0;
+		state = 0;
 		tempScore = 0;
 	}
 	public void OnGUI() {
@@ -516,7 +516,7 @@ public class game : UnityEngine.MonoBehaviour {
 		GUI.DrawTexture(new Rect(419,390,31,53),tempNum[temp]);
 		// The aim bars show only during the player's aiming states; the marker moves 160 pixels
 		// across the bar and 100 pixels down it.
-		if(click >= 1 && click < 3 && playerTurn == 1) {
+		if(state >= 1 && state < 3 && playerTurn == 1) {
 			GUI.DrawTexture(new Rect(301,425,200,30),hBar);
 			GUI.DrawTexture(new Rect(386,300,30,125),vBar);
 			var hAimXPos = 311 + xOffset / 0.5f * 100*1.6f;
@@ -524,14 +524,14 @@ public class game : UnityEngine.MonoBehaviour {
 			GUI.DrawTexture(new Rect(381,vAimYPos ,40,20),vAim);
 			GUI.DrawTexture(new Rect(hAimXPos,420 ,20,40),hAim);
 		}
-		if(click == -1) {
+		if(state == -1) {
 			GUI.DrawTexture(new Rect(0,0,800,600),title);
 			if(GUI.Button(new Rect(270,420,275,52),"","301game")) {
 				playerScore = 301;
 				lastValidPlayerScore = 301;
 				cpuScore = 301;
 				lastValidCPUScore = 301;
-				click = 0;
+				state = 0;
 				PlaySound(select);
 			}
 			if(GUI.Button(new Rect(270,500,275,52),"","501game")) {
@@ -539,11 +539,11 @@ public class game : UnityEngine.MonoBehaviour {
 				lastValidPlayerScore = 501;
 				cpuScore = 501;
 				lastValidCPUScore = 501;
-				click = 0;
+				state = 0;
 				PlaySound(select);
 			}
 		}
-		if(click == 6) {
+		if(state == 6) {
 			if(winner == 1) GUI.DrawTexture(new Rect(193,173,414,81),win);
 			if(winner == 2) GUI.DrawTexture(new Rect(180,173,440,78),lose);
 			if(GUI.Button(new Rect(247,500,305,46),"","mainmenu")) {
@@ -644,7 +644,7 @@ public class game : UnityEngine.MonoBehaviour {
 		// the turn ends back with the player.
 		ResetDarts();
 		ResetDarts();
-		click = -1;
+		state = -1;
 	}
 	public void PlaySound(AudioClip clip) {
 		// Needs an AudioSource on the same GameObject.

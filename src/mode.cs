@@ -1,5 +1,5 @@
 /// <summary>
-/// Numbered 1 to 6 like the positive click states in game.
+/// Numbered 1 to 6 like the positive values of state in game.
 /// </summary>
 [System.Serializable]
 public enum mode {
