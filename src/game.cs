@@ -12,8 +12,8 @@ public class game : UnityEngine.MonoBehaviour {
 	private  int throwNo ;
 	private  float xOffset ;
 	private  float yOffset ;
-	private  UnityEngine.GameObject tarsph ;
-	private  UnityEngine.GameObject offsph ;
+	private  UnityEngine.GameObject targetPoint ;
+	private  UnityEngine.GameObject offsetPoint ;
 	private  bool countUp  = true;
 	private  UnityEngine.Transform dsp ;
 	private  UnityEngine.GameObject dart ;
@@ -74,8 +74,8 @@ public class game : UnityEngine.MonoBehaviour {
 		state = -1;
 	}
 	public void  Start () {
-		tarsph = UnityEngine.GameObject.Find("TargetPoint");
-		offsph = UnityEngine.GameObject.Find("OffsetPoint");
+		targetPoint = UnityEngine.GameObject.Find("TargetPoint");
+		offsetPoint = UnityEngine.GameObject.Find("OffsetPoint");
 		dsp = UnityEngine.GameObject.Find("DSP").transform;
 		// Records each dart's starting pose in the rest transforms so ResetDarts can put the darts
 		// back after every turn.
@@ -110,14 +110,14 @@ public class game : UnityEngine.MonoBehaviour {
 				yOffset = 0.25f;
 				countUp = true;
 			} else if(state == 2) {
-				var sp = tarsph.transform.position;
+				var sp = targetPoint.transform.position;
 				// The bars run from 0 to 0.5, so subtracting 0.25 centres them: an offset of 0.25
 				// lands exactly on the picked point, while 0 or 0.5 shifts it by 0.25 world units.
 				xOffset -= 0.25f;
 				yOffset -= 0.25f;
 				sp.x = sp.x - xOffset;
 				sp.y = sp.y - yOffset;
-				offsph.transform.position = sp;
+				offsetPoint.transform.position = sp;
 				state = 3;
 				// Projects the offset point back to the screen and casts again, so the score comes
 				// from whatever segment lies under the shifted point, not from the one clicked.
@@ -136,10 +136,10 @@ public class game : UnityEngine.MonoBehaviour {
 				}
 				// Moves the landing point 0.025 toward the camera so the dart tip stays in front
 				// of the board surface.
-				var zoffset = offsph.transform.position.z - 0.025f;
-				var newpos = offsph.transform.position;
+				var zoffset = offsetPoint.transform.position.z - 0.025f;
+				var newpos = offsetPoint.transform.position;
 				newpos.z = zoffset;
-				offsph.transform.position = newpos;
+				offsetPoint.transform.position = newpos;
 			}
 		}
 		// The computer throws only after cpuThrowDelay seconds have built up while it waits in
@@ -153,12 +153,12 @@ public class game : UnityEngine.MonoBehaviour {
 				// Each offset is random in 0.22 to 0.28, so after centring the dart lands within
 				// 0.03 units of the aimed field on each axis.
 				GetCPUOffset();
-				var sp = tarsph.transform.position;
+				var sp = targetPoint.transform.position;
 				xOffset -= 0.25f;
 				yOffset -= 0.25f;
 				sp.x = sp.x - xOffset;
 				sp.y = sp.y - yOffset;
-				offsph.transform.position = sp;
+				offsetPoint.transform.position = sp;
 				var tsp = Camera.main.WorldToScreenPoint(sp);
 				RaycastHit hit;
 				var ray = Camera.main.ScreenPointToRay(new Vector3(tsp.x,tsp.y,0));
@@ -171,10 +171,10 @@ public class game : UnityEngine.MonoBehaviour {
 					} else targetScore = 0;
 				}
 				state = 3;
-				var cozoffset = offsph.transform.position.z - 0.025f;
-				var conewpos = offsph.transform.position;
+				var cozoffset = offsetPoint.transform.position.z - 0.025f;
+				var conewpos = offsetPoint.transform.position;
 				conewpos.z = cozoffset;
-				offsph.transform.position = conewpos;
+				offsetPoint.transform.position = conewpos;
 			} else {
 				// Keeps the offsets centred while waiting, although GetCPUOffset replaces them
 				// before the throw.
@@ -216,7 +216,7 @@ public class game : UnityEngine.MonoBehaviour {
 			}
 		}
 		if(state == 3) {
-			ThrowDart(offsph.transform.position, dart);
+			ThrowDart(offsetPoint.transform.position, dart);
 		}
 		if(state == 4) {
 			// Holds the finished turn on screen for delayTime seconds before the darts are cleared
@@ -330,7 +330,7 @@ public class game : UnityEngine.MonoBehaviour {
 		// the player can click again.
 		if (Physics.Raycast(ray, out hit, 100.0f)) {
 			if(hit.collider.gameObject.tag == "scorefield") {
-				tarsph.transform.position = hit.point;
+				targetPoint.transform.position = hit.point;
 				state = 1;
 				xOffset = 0.25f;
 				countUp = true;
@@ -341,7 +341,7 @@ public class game : UnityEngine.MonoBehaviour {
 		var hit = new RaycastHit();
 		var ray = Camera.main.ScreenPointToRay(a);
 		if (Physics.Raycast(ray, out hit, 100.0f)) {
-			if(hit.collider.gameObject.tag == "scorefield") tarsph.transform.position = hit.point;
+			if(hit.collider.gameObject.tag == "scorefield") targetPoint.transform.position = hit.point;
 		}
 	}
 	public void ThrowDart(Vector3 t, GameObject o) {
@@ -349,11 +349,11 @@ public class game : UnityEngine.MonoBehaviour {
 		// line from the start point to the landing point.
 		if(throwPos < 1.0f) {
 			throwPos += throwSpeed * Time.deltaTime;
-			o.transform.position = Vector3.Lerp (dsp.position, offsph.transform.position, throwPos);
-			o.transform.LookAt(offsph.transform.position);
+			o.transform.position = Vector3.Lerp (dsp.position, offsetPoint.transform.position, throwPos);
+			o.transform.LookAt(offsetPoint.transform.position);
 		} else {
 			PlaySound(dartHit);
-			o.transform.position = offsph.transform.position;
+			o.transform.position = offsetPoint.transform.position;
 			var cas = CheckCurentScore();
 			// 1 means the throw counted, 2 means the game was won, and anything else means a bust,
 			// which ends the turn at once.
