@@ -10,6 +10,4 @@ public class @field : UnityEngine.MonoBehaviour {
 	/// Compared with 2 to decide a double; a finishing hit counts only when this is 2.
 	/// </summary>
 	public int multy;
-	public @field () {
-	}
 }

@@ -147,8 +147,7 @@ public class game : UnityEngine.MonoBehaviour {
 		if(playerTurn == 2 && state == 0) {
 			if(cpuTimer >= cpuThrowDelay) {
 				cpuTimer = 0;
-				var fpos = new Vector3();
-				fpos = GetCPUField();
+				var fpos = GetCPUField();
 				CastARayCPU(fpos);
 				// Each offset is random in 0.22 to 0.28, so after centring the dart lands within
 				// 0.03 units of the aimed field on each axis.
@@ -180,7 +179,7 @@ public class game : UnityEngine.MonoBehaviour {
 				// before the throw.
 				xOffset = 0.25f;
 				yOffset = 0.25f;
-				cpuTimer += 1 * Time.deltaTime;
+				cpuTimer += Time.deltaTime;
 			}
 		}
 		if(state == 1) {
@@ -221,7 +220,7 @@ public class game : UnityEngine.MonoBehaviour {
 		if(state == 4) {
 			// Holds the finished turn on screen for delayTime seconds before the darts are cleared
 			// and the turn passes.
-			if(delayCounter < delayTime) delayCounter += 1.0f * Time.deltaTime;
+			if(delayCounter < delayTime) delayCounter += Time.deltaTime;
 			else {
 				delayCounter = 0;
 				ResetDarts();
